@@ -1,0 +1,60 @@
+using System.Collections;
+using UnityEngine;
+
+public class ShareAndRate : MonoBehaviour
+{
+    private string subject = "Brick Breaker";
+
+    private string body = "Hey, Let's play together this brick breaker galaxy Edition game (https://play.google.com/store/apps/details?id=com.example.brickbreaker)";
+
+    public void OnAndroidTextSharingClick()
+    {
+        base.StartCoroutine(this.ShareAndroidText());
+    }
+
+    private IEnumerator ShareAndroidText()
+    {
+        yield return new WaitForEndOfFrame();
+        AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
+        AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent", new object[0]);
+        intentObject.Call<AndroidJavaObject>("setAction", new object[]
+        {
+            intentClass.GetStatic<string>("ACTION_SEND")
+        });
+        intentObject.Call<AndroidJavaObject>("setType", new object[]
+        {
+            "text/plain"
+        });
+        intentObject.Call<AndroidJavaObject>("putExtra", new object[]
+        {
+            intentClass.GetStatic<string>("EXTRA_SUBJECT"),
+            this.subject
+        });
+        intentObject.Call<AndroidJavaObject>("putExtra", new object[]
+        {
+            intentClass.GetStatic<string>("EXTRA_TEXT"),
+            this.body
+        });
+        AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject jChooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", new object[]
+        {
+            intentObject,
+            "Share Via"
+        });
+        currentActivity.Call("startActivity", new object[]
+        {
+            jChooser
+        });
+        yield break;
+    }
+
+    public void OniOSTextSharingClick()
+    {
+    }
+
+    public void RateUs()
+    {
+        Application.OpenURL("market://details?id=com.example.brickbreaker");
+    }
+}
