@@ -59,6 +59,22 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void NewGameStartsStageOneLevelOneWithNoScoreAndThreeLives()
+    {
+        GameManager home = GameTest.Launch();
+        PlayerPrefs.SetInt("score", 7);
+        PlayerPrefs.SetInt("life", 2);
+        PlayerPrefs.SetInt("stage_playing", 3);
+        home.startGame();
+        Assert.Equal(1, SceneManager.requested);
+        GameTest.LoadRequested();
+        UpdateText hud = GameTest.Find<UpdateText>();
+        Assert.Equal("0", hud.scoreText.text);
+        Assert.Equal("1", hud.stageText.text);
+        Assert.Equal(3, GameTest.LivesShown(hud));
+    }
+
+    [Fact]
     public void SoundChoiceIsKeptAndRestoredWhenASceneStarts()
     {
         GameManager home = GameTest.Launch();

@@ -194,6 +194,8 @@ public class GameManager : MonoBehaviour
         this.scores = 0;
         this.levelPlaying = 1;
         this.lifes = 3;
+        PlayerPrefs.SetInt("score", this.scores);
+        PlayerPrefs.SetInt("life", this.lifes);
         PlayerPrefs.SetInt(this.stagePlayingKey, 1);
         this.loadLevel(this.levelPlaying);
     }
