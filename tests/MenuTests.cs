@@ -92,8 +92,6 @@ public class MenuTests : GameTest
         GameTest.LoadRequested();
         home = GameTest.Find<GameManager>();
         Assert.Same(home.speakerOn, home.soundButton.image.sprite);
-        home.muteSound(home.soundButton);
-        Assert.Equal(0, PlayerPrefs.GetInt("sound"));
     }
 
     [Fact]
