@@ -6,18 +6,20 @@ using Xunit;
 
 public class LevelTests : GameTest
 {
-    [Fact]
-    public void HudShowsScoreStageLevelAndALifeIconEach()
+    [Theory]
+    [InlineData(2, 2)]
+    [InlineData(6, 5)]
+    public void HudShowsScoreStageLevelAndALifeIconEach(int lifes, int shown)
     {
         PlayerPrefs.SetInt("stage_playing", 2);
         PlayerPrefs.SetInt("score", 5);
-        PlayerPrefs.SetInt("life", 2);
+        PlayerPrefs.SetInt("life", lifes);
         GameTest.Play(3);
         UpdateText hud = GameTest.Find<UpdateText>();
         Assert.Equal("5", hud.scoreText.text);
         Assert.Equal("2", hud.stageText.text);
         Assert.Equal("3", hud.levelText.text);
-        Assert.Equal(2, GameTest.LivesShown(hud));
+        Assert.Equal(shown, GameTest.LivesShown(hud));
     }
 
     [Fact]
@@ -31,6 +33,28 @@ public class LevelTests : GameTest
         button.onClick.Invoke();
         Assert.Equal(1f, Time.timeScale);
         Assert.Same(gameManager.pauseImage, button.image.sprite);
+    }
+
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void LeavingAPausedLevelRunsTimeAgain(bool home)
+    {
+        GameManager gameManager = GameTest.Play(1);
+        gameManager.pauseResumeGame(GameTest.Find<UpdateText>().playPauseButton);
+        if (home)
+        {
+            gameManager.loadHomeScene();
+        }
+        else
+        {
+            gameManager.loadStagesScene();
+        }
+        GameTest.LoadRequested();
+        GameTest.Find<GameManager>().loadLevel(2);
+        GameTest.LoadRequested();
+        MonoBehaviour.RunFrame(1f);
+        Assert.Equal("2", GUI.lastLabel);
     }
 
     [Fact]

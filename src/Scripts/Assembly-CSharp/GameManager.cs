@@ -123,12 +123,14 @@ public class GameManager : MonoBehaviour
 
     public void loadHomeScene()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Start");
         AdManager.Instance.ShowBanner();
     }
 
     public void loadStagesScene()
     {
+        Time.timeScale = 1f;
         SceneManager.LoadScene("Stages");
         AdManager.Instance.ShowBanner();
     }

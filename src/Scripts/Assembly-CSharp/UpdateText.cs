@@ -37,7 +37,7 @@ public class UpdateText : MonoBehaviour
 
     public void upDateLifes(int life)
     {
-        if (this.lifeIndicator != null)
+        if (this.lifeIndicator != null && life < 5)
         {
             this.lifeIndicator.transform.GetChild(life).gameObject.SetActive(false);
         }
@@ -51,7 +51,7 @@ public class UpdateText : MonoBehaviour
 
     public void updateLifesOnStartUp(int life)
     {
-        for (int i = 0; i < life; i++)
+        for (int i = 0; i < life && i < 5; i++)
         {
             this.lifeIndicator.transform.GetChild(i).gameObject.SetActive(true);
         }
