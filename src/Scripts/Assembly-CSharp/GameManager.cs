@@ -50,6 +50,7 @@ public class GameManager : MonoBehaviour
     private void Start()
     {
         this.paused = false;
+        Time.timeScale = 1f;
         this.audioSource = base.GetComponent<AudioSource>();
         for (int i = 1; i <= this.numberOfStages; i++)
         {
@@ -123,14 +124,12 @@ public class GameManager : MonoBehaviour
 
     public void loadHomeScene()
     {
-        Time.timeScale = 1f;
         SceneManager.LoadScene("Start");
         AdManager.Instance.ShowBanner();
     }
 
     public void loadStagesScene()
     {
-        Time.timeScale = 1f;
         SceneManager.LoadScene("Stages");
         AdManager.Instance.ShowBanner();
     }
