@@ -111,14 +111,14 @@ public class BallController : MonoBehaviour
     {
         for (int i = 0; i < numberOfBalls; i++)
         {
-            Rigidbody2D rigidbody2D = UnityEngine.Object.Instantiate<Rigidbody2D>(this.ball, this.ball.transform.position, base.transform.rotation);
+            Rigidbody2D newBall = UnityEngine.Object.Instantiate<Rigidbody2D>(this.ball, this.ball.transform.position, base.transform.rotation);
             if (i > 0)
             {
-                rigidbody2D.velocity = new Vector2(-this.ball.velocity.x, -this.ball.velocity.y);
+                newBall.velocity = new Vector2(-this.ball.velocity.x, -this.ball.velocity.y);
             }
             else
             {
-                rigidbody2D.velocity = new Vector2(-this.ball.velocity.x, this.ball.velocity.y);
+                newBall.velocity = new Vector2(-this.ball.velocity.x, this.ball.velocity.y);
             }
             this.gameManager.ballCount++;
         }

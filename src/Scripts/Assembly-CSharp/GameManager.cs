@@ -54,9 +54,9 @@ public class GameManager : MonoBehaviour
         this.audioSource = base.GetComponent<AudioSource>();
         for (int i = 1; i <= this.numberOfStages; i++)
         {
-            string text = "stage-" + i;
-            PlayerPrefs.SetInt(text, PlayerPrefs.GetInt(text, 1));
-            Debug.Log(text);
+            string stageKey = "stage-" + i;
+            PlayerPrefs.SetInt(stageKey, PlayerPrefs.GetInt(stageKey, 1));
+            Debug.Log(stageKey);
         }
         if (this.bricksParent != null)
         {
@@ -134,9 +134,9 @@ public class GameManager : MonoBehaviour
         AdManager.Instance.ShowBanner();
     }
 
-    public void loadStage(int stagee)
+    public void loadStage(int stage)
     {
-        PlayerPrefs.SetInt(this.stagePlayingKey, stagee);
+        PlayerPrefs.SetInt(this.stagePlayingKey, stage);
         this.loadLevelsScene();
     }
 
@@ -149,14 +149,14 @@ public class GameManager : MonoBehaviour
     public void loadLevel(int lev)
     {
         PlayerPrefs.SetInt(this.levelPlayingKey, lev);
-        int @int = PlayerPrefs.GetInt(this.stagePlayingKey, 1);
-        if (@int == 1)
+        int stage = PlayerPrefs.GetInt(this.stagePlayingKey, 1);
+        if (stage == 1)
         {
             SceneManager.LoadScene(lev);
         }
         else
         {
-            SceneManager.LoadScene(10 * (@int - 1) + lev);
+            SceneManager.LoadScene(10 * (stage - 1) + lev);
         }
         AdManager.Instance.hideBanners();
     }
@@ -248,8 +248,8 @@ public class GameManager : MonoBehaviour
             }
             else
             {
-                int @int = PlayerPrefs.GetInt("stage-" + this.stagePlaying);
-                if (this.levelPlaying > @int)
+                int maxLevel = PlayerPrefs.GetInt("stage-" + this.stagePlaying);
+                if (this.levelPlaying > maxLevel)
                 {
                     PlayerPrefs.SetInt("stage-" + this.stagePlaying, this.levelPlaying);
                 }

@@ -15,12 +15,12 @@ public class LevelManager : MonoBehaviour
         this.gameManager = UnityEngine.Object.FindObjectOfType<GameManager>();
         foreach (LevelButton levelButton in UnityEngine.Object.FindObjectsOfType<LevelButton>())
         {
-            int @int = PlayerPrefs.GetInt(this.gameManager.stagePlayingKey);
-            int int2 = PlayerPrefs.GetInt("stage-" + @int);
-            Debug.Log("stage playing = " + @int);
-            Debug.Log("max level for stage playing = " + int2);
+            int stage = PlayerPrefs.GetInt(this.gameManager.stagePlayingKey);
+            int maxLevel = PlayerPrefs.GetInt("stage-" + stage);
+            Debug.Log("stage playing = " + stage);
+            Debug.Log("max level for stage playing = " + maxLevel);
             Debug.Log(levelButton.gameObject.name);
-            if (int.Parse(levelButton.gameObject.name) <= int2)
+            if (int.Parse(levelButton.gameObject.name) <= maxLevel)
             {
                 levelButton.lockUnlockImage.sprite = this.unlockImage;
                 levelButton.GetComponent<Button>().interactable = true;

@@ -37,26 +37,26 @@ public class PaddleContoller : MonoBehaviour
             Touch touch = Input.GetTouch(0);
             if (touch.phase == TouchPhase.Moved)
             {
-                Vector3 vector = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10f));
+                Vector3 touchPoint = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10f));
                 if (Mathf.Approximately(base.transform.localScale.x, 0.2f))
                 {
-                    this.paddlePosition = new Vector3(Mathf.Clamp(vector.x, -2.4f, 2.4f), this.paddleInitialPosition.y, 0f);
+                    this.paddlePosition = new Vector3(Mathf.Clamp(touchPoint.x, -2.4f, 2.4f), this.paddleInitialPosition.y, 0f);
                 }
                 else if (Mathf.Approximately(base.transform.localScale.x, 0.3f))
                 {
-                    this.paddlePosition = new Vector3(Mathf.Clamp(vector.x, -2.1f, 2.1f), this.paddleInitialPosition.y, 0f);
+                    this.paddlePosition = new Vector3(Mathf.Clamp(touchPoint.x, -2.1f, 2.1f), this.paddleInitialPosition.y, 0f);
                 }
                 else if (Mathf.Approximately(base.transform.localScale.x, 0.4f))
                 {
-                    this.paddlePosition = new Vector3(Mathf.Clamp(vector.x, -1.9f, 1.9f), this.paddleInitialPosition.y, 0f);
+                    this.paddlePosition = new Vector3(Mathf.Clamp(touchPoint.x, -1.9f, 1.9f), this.paddleInitialPosition.y, 0f);
                 }
                 else if (Mathf.Approximately(base.transform.localScale.x, 0.5f))
                 {
-                    this.paddlePosition = new Vector3(Mathf.Clamp(vector.x, -1.6f, 1.6f), this.paddleInitialPosition.y, 0f);
+                    this.paddlePosition = new Vector3(Mathf.Clamp(touchPoint.x, -1.6f, 1.6f), this.paddleInitialPosition.y, 0f);
                 }
                 else
                 {
-                    this.paddlePosition = new Vector3(Mathf.Clamp(vector.x, -2.1f, 2.1f), this.paddleInitialPosition.y, 0f);
+                    this.paddlePosition = new Vector3(Mathf.Clamp(touchPoint.x, -2.1f, 2.1f), this.paddleInitialPosition.y, 0f);
                 }
                 base.transform.position = this.paddlePosition;
             }
@@ -88,67 +88,67 @@ public class PaddleContoller : MonoBehaviour
             {
                 if (contactPoint2D.otherCollider == base.GetComponent<BoxCollider2D>())
                 {
-                    float num = contactPoint2D.point.x - base.transform.position.x;
-                    float num2 = contactPoint2D.rigidbody.velocity.x;
-                    if (num < 0f)
+                    float offset = contactPoint2D.point.x - base.transform.position.x;
+                    float velocityX = contactPoint2D.rigidbody.velocity.x;
+                    if (offset < 0f)
                     {
-                        if ((double)num < -0.5)
+                        if ((double)offset < -0.5)
                         {
-                            num2 = -3f;
+                            velocityX = -3f;
                         }
-                        else if ((double)num < -0.4)
+                        else if ((double)offset < -0.4)
                         {
-                            num2 = -2.7f;
+                            velocityX = -2.7f;
                         }
-                        else if ((double)num < -0.3)
+                        else if ((double)offset < -0.3)
                         {
-                            num2 = -2.4f;
+                            velocityX = -2.4f;
                         }
-                        else if ((double)num < -0.2)
+                        else if ((double)offset < -0.2)
                         {
-                            num2 = -2f;
+                            velocityX = -2f;
                         }
-                        else if ((double)num < -0.1)
+                        else if ((double)offset < -0.1)
                         {
-                            num2 = -1.7f;
+                            velocityX = -1.7f;
                         }
                         else
                         {
-                            num2 = -1.5f;
+                            velocityX = -1.5f;
                         }
                     }
-                    else if (num > 0f)
+                    else if (offset > 0f)
                     {
-                        if ((double)num > 0.5)
+                        if ((double)offset > 0.5)
                         {
-                            num2 = 3f;
+                            velocityX = 3f;
                         }
-                        else if ((double)num > 0.4)
+                        else if ((double)offset > 0.4)
                         {
-                            num2 = 2.7f;
+                            velocityX = 2.7f;
                         }
-                        else if ((double)num > 0.3)
+                        else if ((double)offset > 0.3)
                         {
-                            num2 = 2.4f;
+                            velocityX = 2.4f;
                         }
-                        else if ((double)num > 0.2)
+                        else if ((double)offset > 0.2)
                         {
-                            num2 = 2f;
+                            velocityX = 2f;
                         }
-                        else if ((double)num > 0.1)
+                        else if ((double)offset > 0.1)
                         {
-                            num2 = 1.7f;
+                            velocityX = 1.7f;
                         }
                         else
                         {
-                            num2 = 1.5f;
+                            velocityX = 1.5f;
                         }
                     }
                     else
                     {
-                        num2 = 1.5f;
+                        velocityX = 1.5f;
                     }
-                    contactPoint2D.rigidbody.velocity = new Vector2(num2, contactPoint2D.rigidbody.velocity.y);
+                    contactPoint2D.rigidbody.velocity = new Vector2(velocityX, contactPoint2D.rigidbody.velocity.y);
                 }
             }
         }
