@@ -88,7 +88,7 @@ public class BallController : MonoBehaviour
                 this.guiStyle.normal.textColor = Color.white;
                 this.guiStyle.alignment = TextAnchor.MiddleCenter;
                 GUI.color = Color.white;
-                GUI.Label(new Rect((float)(Screen.width / 2 - 150), (float)(Screen.height / 2 - 100), 300f, 200f), ((int)this.timeRemaining).ToString(), this.guiStyle);
+                GUI.Label(new Rect(Screen.width / 2 - 150, Screen.height / 2 - 100, 300f, 200f), ((int)this.timeRemaining).ToString(), this.guiStyle);
             }
             else
             {

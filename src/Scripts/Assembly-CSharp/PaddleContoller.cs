@@ -92,23 +92,23 @@ public class PaddleContoller : MonoBehaviour
                     float velocityX = contactPoint2D.rigidbody.velocity.x;
                     if (offset < 0f)
                     {
-                        if ((double)offset < -0.5)
+                        if (offset < -0.5)
                         {
                             velocityX = -3f;
                         }
-                        else if ((double)offset < -0.4)
+                        else if (offset < -0.4)
                         {
                             velocityX = -2.7f;
                         }
-                        else if ((double)offset < -0.3)
+                        else if (offset < -0.3)
                         {
                             velocityX = -2.4f;
                         }
-                        else if ((double)offset < -0.2)
+                        else if (offset < -0.2)
                         {
                             velocityX = -2f;
                         }
-                        else if ((double)offset < -0.1)
+                        else if (offset < -0.1)
                         {
                             velocityX = -1.7f;
                         }
@@ -119,23 +119,23 @@ public class PaddleContoller : MonoBehaviour
                     }
                     else if (offset > 0f)
                     {
-                        if ((double)offset > 0.5)
+                        if (offset > 0.5)
                         {
                             velocityX = 3f;
                         }
-                        else if ((double)offset > 0.4)
+                        else if (offset > 0.4)
                         {
                             velocityX = 2.7f;
                         }
-                        else if ((double)offset > 0.3)
+                        else if (offset > 0.3)
                         {
                             velocityX = 2.4f;
                         }
-                        else if ((double)offset > 0.2)
+                        else if (offset > 0.2)
                         {
                             velocityX = 2f;
                         }
-                        else if ((double)offset > 0.1)
+                        else if (offset > 0.1)
                         {
                             velocityX = 1.7f;
                         }

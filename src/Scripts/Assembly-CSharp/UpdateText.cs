@@ -19,7 +19,7 @@ public class UpdateText : MonoBehaviour
     private void Start()
     {
         this.gameManager = UnityEngine.Object.FindObjectOfType<GameManager>();
-        this.playPauseButton.GetComponent<Button>().onClick.AddListener(new UnityEngine.Events.UnityAction(this.playPauseGame));
+        this.playPauseButton.GetComponent<Button>().onClick.AddListener(this.playPauseGame);
     }
 
     private void playPauseGame()
