@@ -7,7 +7,6 @@ public class FinalScore : MonoBehaviour
 
     private void Start()
     {
-        int @int = PlayerPrefs.GetInt("final-score");
-        this.yourScoreText.text = @int.ToString();
+        this.yourScoreText.text = PlayerPrefs.GetInt("final-score").ToString();
     }
 }

@@ -46,7 +46,6 @@ public class ShareAndRate : MonoBehaviour
         {
             jChooser
         });
-        yield break;
     }
 
     public void OniOSTextSharingClick()
