@@ -16,36 +16,15 @@ public class ShareAndRate : MonoBehaviour
     {
         yield return new WaitForEndOfFrame();
         AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
-        AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent", new object[0]);
-        intentObject.Call<AndroidJavaObject>("setAction", new object[]
-        {
-            intentClass.GetStatic<string>("ACTION_SEND")
-        });
-        intentObject.Call<AndroidJavaObject>("setType", new object[]
-        {
-            "text/plain"
-        });
-        intentObject.Call<AndroidJavaObject>("putExtra", new object[]
-        {
-            intentClass.GetStatic<string>("EXTRA_SUBJECT"),
-            this.subject
-        });
-        intentObject.Call<AndroidJavaObject>("putExtra", new object[]
-        {
-            intentClass.GetStatic<string>("EXTRA_TEXT"),
-            this.body
-        });
+        AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
+        intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
+        intentObject.Call<AndroidJavaObject>("setType", "text/plain");
+        intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), this.subject);
+        intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), this.body);
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject jChooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", new object[]
-        {
-            intentObject,
-            "Share Via"
-        });
-        currentActivity.Call("startActivity", new object[]
-        {
-            jChooser
-        });
+        AndroidJavaObject jChooser = intentClass.CallStatic<AndroidJavaObject>("createChooser", intentObject, "Share Via");
+        currentActivity.Call("startActivity", jChooser);
     }
 
     public void OniOSTextSharingClick()
