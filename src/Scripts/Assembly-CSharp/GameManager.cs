@@ -156,7 +156,7 @@ public class GameManager : MonoBehaviour
         }
         else
         {
-            SceneManager.LoadScene(10 * (stage - 1) + lev);
+            SceneManager.LoadScene(this.numberOfLevelsInStage * (stage - 1) + lev);
         }
         AdManager.Instance.hideBanners();
     }
